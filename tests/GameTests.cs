@@ -36,7 +36,6 @@ public class GameTests : IDisposable
         File.WriteAllText (Path.Combine (folder, "prefs.txt"), prefs.Replace (';', '\n'));
         File.WriteAllText (Path.Combine (folder, "playgames.txt"), store + "\n");
         Environment.SetEnvironmentVariable ("PLAYGAMES_SIGNIN", signIn);
-        PlayerPrefs.GetInt ("Sonido");
         AudioSource.Played.Clear ();
         return Say (() => { Engine.Load (scene); Engine.Frame (); });
     }
