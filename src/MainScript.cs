@@ -557,9 +557,10 @@ public void SetBoolAnimadores ()
 
 public void setResultado ()
 {
-		// Same condition as DedoSeDespega, which runs just before this in Update. resultadoInt
-		// here is last frame's slider value, the same one the text showed.
-		if (Input.GetMouseButtonUp (0) && sePuedeDespegar) {
+		// Judges only a release that DedoSeDespega, which runs just before this in Update, has
+		// pulsed this frame. resultadoInt here is last frame's slider value, the same one the
+		// text showed.
+		if (Input.GetMouseButtonUp (0) && sePuedeDespegar && despegaDedo) {
 		if (resultadoInt == resultado) {
 
 
@@ -1195,12 +1196,12 @@ public void DedoTocaPantalla ()
 }
 
 /// <summary>
-/// A release ends play for the round. The timer stops draining and starts refilling in SetEsJuego,
-/// and the distance animator gets a one-frame pulse.
+/// A release during play ends play for the round. The timer stops draining and starts refilling in
+/// SetEsJuego, and the distance animator gets a one-frame pulse.
 /// </summary>
 public void DedoSeDespega ()
 {
-	if (Input.GetMouseButtonUp (0) && sePuedeDespegar) {
+	if (Input.GetMouseButtonUp (0) && sePuedeDespegar && esJuego) {
 		despegaDedo = true;
 		esJuego = false;
 		despegaDedoGlobal = true;
