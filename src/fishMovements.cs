@@ -35,9 +35,9 @@ public class FishMovements : MonoBehaviour
     {
         Debug.Log ("Collision");
         foreach (ContactPoint contact in collision.contacts) {
-            // This target is measured from the world origin rather than startingPoint, and with
-            // several contacts only the last normal is kept.
-            rndShift = maxDist * contact.normal;
+            // The target is measured from startingPoint; with several contacts only the last
+            // normal is kept.
+            rndShift = startingPoint + maxDist * contact.normal;
             rndShift.y = startingPoint.y;
         }
     }

@@ -221,13 +221,13 @@ public class GameTests : IDisposable
     public void TheFishSwimsToItsTargetAndTurnsAwayAfterABump ()
     {
         Start ("Intro", "");
-        var fish = UnityEngine.Object.FindObjectsOfType<FishMovements> ().First ();
+        var fish = UnityEngine.Object.FindObjectsOfType<FishMovements> ().Last ();
         var start = fish.transform.position;
         fish.rndShift = start + new Vector3 (0, 0, 1.5f);
         Say ("wait 0.5");
         Assert.Equal (0.5f, Vector3.Distance (start, fish.transform.position), 2);
         Say ("bump");
-        Assert.Equal (new Vector3 (-2, 0, 0), fish.rndShift);
+        Assert.Equal (fish.startingPoint + new Vector3 (-2, 0, 0), fish.rndShift);
         float before = Vector3.Distance (fish.transform.position, fish.rndShift);
         Say ("wait 0.5");
         Assert.Equal (before - 0.5f, Vector3.Distance (fish.transform.position, fish.rndShift), 2);
