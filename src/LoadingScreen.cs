@@ -33,7 +33,7 @@ public class LoadingScreen : MonoBehaviour {
 						circularSlider.fillAmount += velocidad;
 				}
 
-		if(circularSlider.fillAmount> 0.25f && circularSlider.fillAmount == 1f && Application.GetStreamProgressForLevel(escena) == 1f){
+		if(circularSlider.fillAmount> 0.25f && circularSlider.fillAmount == 1f && Application.GetStreamProgressForLevel(escena) == 1f && async != null){
 						ActivateScene();
 				}
 	}
@@ -53,7 +53,8 @@ public class LoadingScreen : MonoBehaviour {
 
 	public void ActivateScene(){
 
-		// This relies on load having created async, which happens one second after Start.
+		// This relies on load having created async, which happens one second after Start; Update
+		// calls it only once async is set.
 		async.allowSceneActivation = true;
 
 	}
