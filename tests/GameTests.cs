@@ -115,8 +115,7 @@ public class GameTests : IDisposable
     public void TheFifthFinishedGameShowsTheInterstitial ()
     {
         Start (Scenes.Game, "publicidad=4");
-        string output = Answer (false) + Answer (true, 0.1f);
-        output += Say ("wait 3");
+        string output = Answer (false) + Answer (true, 0.1f) + Say ("wait 3");
         Assert.Equal ("0", PlayerPrefs.GetString ("Last Score"));
         Assert.Contains ("[ads] interstitial shown", output);
         Assert.Equal (0, PlayerPrefs.GetInt ("publicidad"));
