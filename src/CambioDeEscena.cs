@@ -16,7 +16,7 @@ public class CambioDeEscena : MonoBehaviour
     public GameObject newScore;
 
     int scoreInt;
-    int lastSocreInt;
+    int lastScoreInt;
     bool triggerEscena;
     public GameObject google;
 
@@ -25,38 +25,38 @@ public class CambioDeEscena : MonoBehaviour
         scoreInt = PlayerPrefs.GetInt ("High Score");
         // Last Score is kept as a string while High Score is an int; the string must hold integer
         // text for int.Parse, and a missing key reads as "0".
-        lastSocreInt = int.Parse(PlayerPrefs.GetString("Last Score", "0"));
+        lastScoreInt = int.Parse(PlayerPrefs.GetString("Last Score", "0"));
 
-        if (lastSocreInt > scoreInt && cambioDia.diaM) {
+        if (lastScoreInt > scoreInt && cambioDia.diaM) {
             score.text = PlayerPrefs.GetString ("Last Score");
-            PlayerPrefs.SetInt ("High Score", lastSocreInt);
+            PlayerPrefs.SetInt ("High Score", lastScoreInt);
         }
 
         //Google Play Games
-        if(lastSocreInt == PlayerPrefs.GetInt ("High Score") && PlayerPrefs.GetInt ("High Score") != 0 && cambioDia.diaM)
+        if(lastScoreInt == PlayerPrefs.GetInt ("High Score") && PlayerPrefs.GetInt ("High Score") != 0 && cambioDia.diaM)
         {
             // Runs only when this run's score matches a nonzero stored best, including one just
             // promoted above.
             google.GetComponent<GameServices>().ReportarPuntaje (PlayerPrefs.GetInt ("High Score"));
             // Thresholds are cumulative: a run of 2600 passes 1000, 2000 and 2500, so LogroCero,
             // LogroUno and LogroDos are all reported.
-            scoreInt = lastSocreInt;
+            scoreInt = lastScoreInt;
             //Puntos para logros
-            if (lastSocreInt >= 1000)
+            if (lastScoreInt >= 1000)
                 google.GetComponent<GameServices>().LogroCero ();
-            if (lastSocreInt >= 2000)
+            if (lastScoreInt >= 2000)
                 google.GetComponent<GameServices>().LogroUno ();
-            if (lastSocreInt >= 2500)
+            if (lastScoreInt >= 2500)
                 google.GetComponent<GameServices>().LogroDos ();
-            if (lastSocreInt >= 3000)
+            if (lastScoreInt >= 3000)
                 google.GetComponent<GameServices>().LogroTres ();
-            if (lastSocreInt >= 3500)
+            if (lastScoreInt >= 3500)
                 google.GetComponent<GameServices>().LogroCuatro ();
-            if (lastSocreInt >= 4000)
+            if (lastScoreInt >= 4000)
                 google.GetComponent<GameServices>().LogroCinco ();
-            if (lastSocreInt >= 4500)
+            if (lastScoreInt >= 4500)
                 google.GetComponent<GameServices>().LogroSeis ();
-            if (lastSocreInt >= 5000)
+            if (lastScoreInt >= 5000)
                 google.GetComponent<GameServices>().LogroSiete ();
 
         }
